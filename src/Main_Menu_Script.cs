@@ -77,8 +77,8 @@ public class Main_Menu_Script : MonoBehaviour ,  IinAppPurchaseEvents
 			RemoveAdsButton.SetActive(false);
 		}
 
-		// once is false on the first Start of this instance, so no interstitial is requested when
-		// the menu first opens.
+		// once is false only on the game's first Start, so no interstitial is requested when the
+		// menu first opens.
 		if(once)
 		{
 			print("IN MAin menu ads");
@@ -113,7 +113,7 @@ public class Main_Menu_Script : MonoBehaviour ,  IinAppPurchaseEvents
 	
 	}
 
-	public bool once= false;
+	public static bool once= false;
 	public void FeedBackButtonClicked()
 	{
 		MelrovikAds.logScreen("User pressed feedback button generating feedback email");
@@ -229,6 +229,7 @@ public class Main_Menu_Script : MonoBehaviour ,  IinAppPurchaseEvents
 
 	public void RestoreButtonClick()
 	{		
+		AndroidInAppPurchases.RestorePurchases(this);
 	}
 
 
@@ -255,11 +256,7 @@ public class Main_Menu_Script : MonoBehaviour ,  IinAppPurchaseEvents
 		MelrovikAds.onApplicationQuit();
 	}
 
-	/// <summary>
-	/// Unity's message is OnApplicationPause with a capital O; this lower-case name is called only
-	/// if something calls it by name.
-	/// </summary>
-	void onApplicationPause(bool isPaused) 
+	void OnApplicationPause(bool isPaused) 
 	{
 		MelrovikAds.onApplicationPause(isPaused);		
 	}

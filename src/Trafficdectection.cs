@@ -15,7 +15,7 @@ public class Trafficdectection : MonoBehaviour
 		{
 			if (other.transform.root.tag == "tuktuk" || other.transform.root.tag == "Traffic") 
 			{
-				// The jeep only pauses here; its resume timer is started once, on enter.
+				// The jeep only pauses here; its resume timers start on enter and on exit.
 				gameObject.GetComponent<SWS.splineMove> ().Pause ();
 			}
 		} 
@@ -37,16 +37,14 @@ public class Trafficdectection : MonoBehaviour
 		{
 			if (other.transform.root.tag == "tuktuk" || other.transform.root.tag == "Traffic") 
 			{
-				// Calling an iterator without StartCoroutine runs none of its body, so this exit
-				// call does not resume anything.
-				wait ();
+				StartCoroutine (wait ());
 			}
 		} 
 		else if (gameObject.name == "truck_1") 
 		{
 			if (other.transform.root.tag == "tuktuk" || other.transform.root.tag == "Traffic") 
 			{
-				wait1 ();
+				StartCoroutine (wait1 ());
 			}
 		}
 	}

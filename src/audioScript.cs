@@ -18,6 +18,7 @@ public class AudioScript : MonoBehaviour {
 	public AudioClip HorseDeathClip;
 	public AudioClip ZebraDeathClip;
 	public AudioClip ElephantClip;
+	public AudioClip crashClip;
 
 	AudioSource HowlingSource;
 	AudioSource DeerDeathSource;
@@ -79,6 +80,7 @@ public class AudioScript : MonoBehaviour {
 		HorseDeathSource = getAudioSource (HorseDeathClip, false, false, 1f);
 		ZebraDeathSource = getAudioSource (ZebraDeathClip, false, false, 1f);
 		buttonClickSource = getAudioSource (buttonClick, false, false, 1f);
+		crashSource = getAudioSource (crashClip, false, false, 1f);
 	}
 
 	/// <summary>
