@@ -98,7 +98,7 @@ namespace UnityEngine
 			building = true;
 			scenes[name]();
 			building = false;
-			foreach (GameObject o in objects.Skip(first).ToArray())
+			foreach (GameObject o in objects.Skip(first).Where(o => o.transform.parent == null).ToArray())
 			{
 				if (o.activeInHierarchy)
 					Wake(o, false);
