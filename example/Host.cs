@@ -54,7 +54,6 @@ public class Host
 	static void Handle(string[] words)
 	{
 		string arg = words.Length > 1 ? words[1] : null;
-		Collider tuktuk = GameObject.Find("tuktuk")?.GetComponent<Collider>();
 		switch (words[0])
 		{
 			case "click":
@@ -65,13 +64,13 @@ public class Host
 				break;
 			case "touch":
 				Collider other = GameObject.Find(arg)?.GetComponent<Collider>();
-				if (tuktuk == null || other == null)
+				if (Tuktuk() == null || other == null)
 					Console.WriteLine("nothing to touch: " + arg);
 				else
-					Player.Touch(tuktuk, other);
+					Player.Touch(Tuktuk(), other);
 				break;
 			case "leave":
-				if (tuktuk == null || !Player.Leave(tuktuk, arg))
+				if (Tuktuk() == null || !Player.Leave(Tuktuk(), arg))
 					Console.WriteLine("not touching: " + arg);
 				break;
 			case "mouse":
@@ -95,6 +94,8 @@ public class Host
 				break;
 		}
 	}
+
+	static Collider Tuktuk() => GameObject.Find("tuktuk")?.GetComponent<Collider>();
 
 	static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 

@@ -48,9 +48,11 @@ public static class Scenes
 	{
 		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if (f.GetValue(script) == null && f.FieldType == typeof(GameObject))
+			if (f.GetValue(script) != null)
+				continue;
+			if (f.FieldType == typeof(GameObject))
 				f.SetValue(script, Named(f.Name));
-			else if (f.GetValue(script) == null && f.FieldType == typeof(AudioClip))
+			else if (f.FieldType == typeof(AudioClip))
 				f.SetValue(script, Clip(f.Name));
 		}
 		return script;
