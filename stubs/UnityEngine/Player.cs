@@ -281,7 +281,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>The key is down for this frame.</summary>
+		/// <summary>The key is down for this frame; pressed again on the next frame, it is held.</summary>
 		public static void PressKey(KeyCode key) => Input.keys.Add(key);
 
 		/// <summary>The mouse's left button held at that pixel, or released with null.</summary>
@@ -294,18 +294,19 @@ namespace UnityEngine
 				Input.mousePosition = position.Value;
 		}
 
-		/// <summary>One finger on the screen at that pixel, or lifted with null.</summary>
-		public static void Finger(Vector2? position)
+		/// <summary>The finger with that id on the screen at that pixel, or lifted with null.</summary>
+		public static void Finger(Vector2? position, int fingerId = 0)
 		{
+			int i = Input.touches.FindIndex(t => t.fingerId == fingerId);
 			if (position == null)
 			{
-				if (Input.touches.Count > 0)
-					Input.touches[0] = new Touch { position = Input.touches[0].position, phase = TouchPhase.Ended };
+				if (i >= 0)
+					Input.touches[i] = new Touch { position = Input.touches[i].position, fingerId = fingerId, phase = TouchPhase.Ended };
 			}
-			else if (Input.touches.Count == 0)
-				Input.touches.Add(new Touch { position = position.Value, phase = TouchPhase.Began });
+			else if (i < 0)
+				Input.touches.Add(new Touch { position = position.Value, fingerId = fingerId, phase = TouchPhase.Began });
 			else
-				Input.touches[0] = new Touch { position = position.Value, phase = TouchPhase.Moved };
+				Input.touches[i] = new Touch { position = position.Value, fingerId = fingerId, phase = TouchPhase.Moved };
 		}
 	}
 }

@@ -37,22 +37,27 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	/// <summary>Input as the example program sets it through Player; keys last one frame.</summary>
+	/// <summary>
+	/// Input as the example program sets it through Player; keys last one frame, and a key pressed
+	/// on consecutive frames is held, so GetKeyDown is true only on the first.
+	/// </summary>
 	public static class Input
 	{
-		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
 		internal static readonly List<Touch> touches = new List<Touch>();
 		internal static bool mouseDown, mouseUp, mouseHeld;
 		public static Vector3 mousePosition { get; internal set; }
 		public static int touchCount => touches.Count;
 		public static Touch GetTouch(int index) => touches[index];
-		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !held.Contains(key);
 		public static bool GetKey(KeyCode key) => keys.Contains(key);
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 		public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
 
 		internal static void EndFrame()
 		{
+			held.Clear();
+			held.UnionWith(keys);
 			keys.Clear();
 			mouseDown = mouseUp = false;
 			touches.RemoveAll(t => t.phase == TouchPhase.Ended);
@@ -63,6 +68,7 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			EndFrame();
+			held.Clear();
 			touches.Clear();
 			mouseHeld = false;
 			mousePosition = Vector3.zero;
