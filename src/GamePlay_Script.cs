@@ -15,7 +15,7 @@ public class GamePlay_Script :MonoBehaviour {
 	public bool using_trafficSystem;
 	public int random_loading_number;
 	public int length_loading_game_object;
-	AudioListener[] audio;
+	AudioListener[] audio = new AudioListener[0];
 	TrafficSystemVehicle[] tsv;
 	public string my_vehicle_tag;
 	public bool test_fail,test_complete;
@@ -97,7 +97,9 @@ public class GamePlay_Script :MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKeyDown(KeyCode.Escape)){
+		// Once a fail, crash or complete dialog is up, the back key no longer pauses, so resume
+		// cannot start play again behind it.
+		if(Input.GetKeyDown(KeyCode.Escape) && !level_complete_or_fail_event){
 
 			pause_game_play();
 		}
@@ -157,8 +159,8 @@ public class GamePlay_Script :MonoBehaviour {
 					til.my_car_name=my_vehicle_tag;
 				}
 		}
-		// The listeners are cached here for pause and resume; a listener created later is not
-		// muted by pause.
+		// The listeners are cached here for pause and resume; a pause before this mutes none, and a
+		// listener created later is not muted by pause.
 		audio=FindObjectsOfType(typeof(AudioListener))as AudioListener[];
 		loading_screen.SetActive(false);
 		display_objective_dailoug ();

@@ -88,6 +88,10 @@ public class MenuTests : GameTest
 		Do("key Escape");
 		Assert.True(Get("pause_dailoug").activeSelf);
 		Assert.Equal(0.0000001f, Time.timeScale);
+		Do("click resume_game_play");
+		Get<GamePlay_Script>("GamePlay_Script").level_complete_dailoug();
+		Do("key Escape");
+		Assert.False(Get("pause_dailoug").activeSelf);
 	}
 
 	[Fact]
