@@ -129,14 +129,13 @@ public class PlayerJoyStickMouse : MonoBehaviour
 	{
 
 
-		// GetKey fires every frame the key is held, so holding it restarts the animation coroutine
-		// each frame.
-		if(Input.GetKey (KeyCode.Space))
+		// GetKeyDown fires once per press, so holding the key starts one jump or attack.
+		if(Input.GetKeyDown (KeyCode.Space))
 		{
 			isJumping_call_anim();
 
 		}
-		if(Input.GetKey(KeyCode.D))
+		if(Input.GetKeyDown(KeyCode.D))
 		{
 			isAttacking_call_anim();
 
@@ -155,8 +154,8 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		}
 
 		
-		// && binds tighter than ||, so on Android the jumping and attacking checks do not apply.
-		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer && !isJumping && !isAttacking)
+		// On both mobile platforms touches are read only while not jumping or attacking.
+		if((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && !isJumping && !isAttacking)
 		{
 			// Cleared every frame and set again by any touch on the texture, so the stick is held
 			// only while a finger stays on it.
@@ -235,9 +234,12 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		if(isJoyStickTouched)			// if joystick is touched, move the horse based on user input
 		{
 
-			// On mobile, Input.mousePosition follows the first touch, so this checks where that
-			// touch is.
-			if(Input.mousePosition.x < Screen.width/4)
+			// On mobile, Input.mousePosition follows the first touch, so the joystick finger's
+			// position, recorded when it touched the joystick, is checked instead.
+			float x = Input.mousePosition.x;
+			if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
+				x = TouchPosition.x;
+			if(x < Screen.width/4)
 			{
 
 				joyTrans.position = moveJoyStick();
@@ -289,8 +291,8 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		
 		if(distanceSpeed < 0.04 || isMovingBackWard)	// if distance travelled from the joystick origional pos is less than 0.04 or player is moving backwards, speed will be slow
 		{
-			// Speed bands here are 2, 1.5 and 3, lower than the touch-only script.
-			speed = 2.0f;
+			// Speed bands here are 1, 1.5 and 3.
+			speed = 1.0f;
 			runWalkAnim(2);
 		}
 		
@@ -325,8 +327,8 @@ public class PlayerJoyStickMouse : MonoBehaviour
 	public void runWalkAnim(int animIndexX)
 	{
 
-		// Reads with animIndex, which stays in 1..2, so it stays in range of the three walk clips.
-		previous_State_ani = AnimationClipsWalk[animIndex];
+		// The walk clip being played is the one a jump or attack returns to.
+		previous_State_ani = AnimationClipsWalk[animIndexX];
 
 		if(!isJumping && !isAttacking)
 		player.animation.Play(AnimationClipsWalk[animIndexX]);

@@ -264,7 +264,8 @@ public class LevelTests : GameTest
 		Assert.True(animation.IsPlaying("run"));
 		Do("mouse up");
 		Assert.True(animation.IsPlaying("idle"));
-		Do("key Space", "wait 0.1");
+		// Space held for two frames starts one jump.
+		Do("key Space", "key Space", "wait 0.1");
 		Assert.True(animation.IsPlaying("Jump"));
 		Do("wait 0.5");
 		Assert.Equal(0.67f, player.position.y, 3);
