@@ -17,9 +17,11 @@ public class PlayerJoyStick : MonoBehaviour
 	public float maxJoyDelta = 0.05f;		// delta till where player's joystick can be pulled - default 0.05
 
 	/// <summary>
-	/// Index into Input.touches of the finger on the joystick; -1 means none.
+	/// Index into Input.touches of the finger on the joystick; -1 means none. It is found again each
+	/// frame from that finger's id, since the index shifts when an earlier finger lifts.
 	/// </summary>
 	private int touchToWatch = -1;
+	private int fingerToWatch = -1;
 	
 	private bool isMovingBackWard;
 	
@@ -149,6 +151,7 @@ public class PlayerJoyStick : MonoBehaviour
 							isJoyStickTouched = true;
 							StaticVariables.isTouchPressed = true;
 							touchToWatch = i;
+							fingerToWatch = Input.GetTouch(i).fingerId;
 							break;
 						}
 					}
@@ -166,9 +169,15 @@ public class PlayerJoyStick : MonoBehaviour
 			
 			if(isJoyStickTouched && Input.touchCount > 0)			// if joystick is touched, move the horse based on user input
 			{
-				// Touch 0 is checked, not touchToWatch, so moving that finger out of the left
-				// quarter of the screen releases the joystick.
-				if(Input.GetTouch(0).position.x < Screen.width/4)
+				touchToWatch = -1;
+				for(int i=0; i< Input.touchCount; i++)
+				{
+					if(Input.GetTouch(i).fingerId == fingerToWatch)
+						touchToWatch = i;
+				}
+				// The joystick's own finger is checked, so lifting it or moving it out of the left
+				// quarter of the screen releases the joystick, and other fingers do not.
+				if(touchToWatch >= 0 && Input.GetTouch(touchToWatch).position.x < Screen.width/4)
 				{
 					joyTrans.position = moveJoyStick();
 					moveHorseWithRotation();
@@ -209,11 +218,11 @@ public class PlayerJoyStick : MonoBehaviour
 			isMovingBackWard = false;					// set flag to false
 		}
 		
-		// Offset distance sets the speed band: under 0.04 or backward 3, 0.04 to 0.07 gives 2, and
+		// Offset distance sets the speed band: under 0.04 or backward 1, 0.04 to 0.07 gives 2, and
 		// above 0.07 gives 3.
 		if(distanceSpeed < 0.04 || isMovingBackWard)	// if distance travelled from the joystick origional pos is less than 0.04 or player is moving backwards, speed will be slow
 		{
-			speed = 3.0f;
+			speed = 1.0f;
 			runWalkAnim(2);
 		}
 		

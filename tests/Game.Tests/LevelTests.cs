@@ -243,7 +243,7 @@ public class LevelTests : GameTest
 			Do("finger " + finger, "wait 0.2");
 			return player.position.z - z;
 		}
-		Assert.Equal(0.065f, Drive("80 67"), 3);
+		Assert.Equal(0.022f, Drive("80 67"), 3);
 		Assert.True(animation.IsPlaying("walk"));
 		Assert.Equal(0.121f, Drive("80 84"), 3);
 		Assert.Equal(0.297f, Drive("80 100.8"), 3);
@@ -251,6 +251,11 @@ public class LevelTests : GameTest
 		Assert.True(Drive("80 30") < 0);
 		Do("finger up", "wait 0.1");
 		Assert.True(animation.IsPlaying("idle"));
+		// Another finger lands on the right first, then lifts while the joystick finger stays.
+		Player.Frame(() => Player.Finger(new Vector2(600, 240), 1));
+		Assert.True(Drive("80 84") > 0);
+		Player.Frame(() => Player.Finger(null, 1));
+		Assert.True(Drive("80 84") > 0);
 	}
 
 	[Fact]
