@@ -81,7 +81,13 @@ public class RateusScript : MonoBehaviour
 
 	public void SendFeedbackMail()
 	{
-		// JNI call into the bundled Java email plugin; works on Android only.
+		// On iOS the native symbol sends the mail; elsewhere the JNI call into the bundled Java
+		// email plugin, which works on Android only.
+		if(Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			sendMail(AdNetworkID_Android.EMAIL_SUBJECT);
+			return;
+		}
 		AndroidJavaClass activityClass = new AndroidJavaClass("com.oas.emailcompose.EmailActivity");
 		AndroidJavaObject activityObject = activityClass.CallStatic<AndroidJavaObject>("instance");
 		activityObject.Call("sendEmail", AdNetworkID_Android.EMAIL_SUBJECT , AdNetworkID_Android.PACKAGE_NAME , AdNetworkID_Android.EMAIL_VERSION , "production@studio.example");
