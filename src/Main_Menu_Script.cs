@@ -259,11 +259,13 @@ public class Main_Menu_Script : MonoBehaviour ,  IinAppPurchaseEvents
 	void OnApplicationPause(bool isPaused) 
 	{
 		MelrovikAds.onApplicationPause(isPaused);		
+		// Unity has no resume message: the pause ending is the resume.
+		onApplicationResume(isPaused);
 	}
 
 	void onApplicationResume(bool isPaused)
 	{	
-		if(isPaused == true)
+		if(isPaused == false)
 		{
 			MelrovikAds.onApplicationResume();
 		}

@@ -35,6 +35,12 @@ public class ShakeCamera : MonoBehaviour
 			                                    originRotation.z + Random.Range(-shake_intensity,shake_intensity) * .2f,
 			                                    originRotation.w + Random.Range(-shake_intensity,shake_intensity) * .2f);
 			shake_intensity -= shake_decay;
+			// When the shake runs out the camera goes back to where it stood.
+			if (shake_intensity <= 0)
+			{
+				transform.position = originPosition;
+				transform.rotation = originRotation;
+			}
 		}
 
 	}
