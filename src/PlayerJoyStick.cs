@@ -114,7 +114,7 @@ public class PlayerJoyStick : MonoBehaviour
 		joystickOrigionalpos = transform.position;			// intialize joystick origional pos
 		
 		// Found again below; the second lookup gives the same component.
-		controller = ((GameObject)player.gameObject).GetComponent<CharacterController>();
+		controller = player.gameObject.GetComponent<CharacterController>();
 
 		AnimationClipsIdle = new string[]{"idle","idle","idle"};
 		AnimationClipsWalk = new string[]{"walk","run","walk"};

@@ -113,7 +113,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		joyTrans = transform;
 		joystickOrigionalpos = transform.position;			// intialize joystick origional pos
 
-		controller = ((GameObject)player.gameObject).GetComponent<CharacterController>();
+		controller = player.gameObject.GetComponent<CharacterController>();
 
 		AnimationClipsIdle = new string[]{"idle","idle","idle"};
 		AnimationClipsWalk = new string[]{"walk","run", "walk2"};
