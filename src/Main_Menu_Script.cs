@@ -121,7 +121,7 @@ public class Main_Menu_Script : MonoBehaviour ,  IinAppPurchaseEvents
 		AndroidJavaObject activityObject = activityClass.CallStatic<AndroidJavaObject>("instance");
 		// Calls the Java plugin's sendEmail through JNI; this only works on Android, where that
 		// class is bundled.
-		activityObject.Call("sendEmail", AdNetworkID_Android.EMAIL_SUBJECT , "com.example.airstuntsflyingsimulator" , AdNetworkID_Android.EMAIL_VERSION , "help@studio.example");
+		activityObject.Call("sendEmail", AdNetworkID_Android.EMAIL_SUBJECT , AdNetworkID_Android.PACKAGE_NAME , AdNetworkID_Android.EMAIL_VERSION , "help@studio.example");
 
 		HideRateDialog();
 	}
